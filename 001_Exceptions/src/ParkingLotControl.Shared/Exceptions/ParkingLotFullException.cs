@@ -1,0 +1,5 @@
+namespace ParkingLotControl.Shared.Exceptions;
+public class ParkingLotFullException : Exception
+{
+    public ParkingLotFullException(){}
+}

@@ -1,0 +1,10 @@
+namespace ParkingLotControl.Infrastructure.Postgres;
+
+public enum AccessTypeDto
+{
+    None,
+    Entry,
+    Exit,
+    ManualEntry,
+    ManualExit
+}

@@ -1,0 +1,20 @@
+using System;
+
+namespace ParkingLotControl.Shared.Models
+{
+    public class AccessDataVO: BaseDataVO
+    {
+        public Guid AccounIdentifiertId { get; set; }
+
+        public Guid DriverId { get; set; }
+        public Guid PersonIdentifierId { get; set; }
+        public Guid VehicleIdentifierId { get; set; }
+
+        public DateTime Date { get; set; }
+
+        public Guid ParkingLotId { get; set; }
+
+        public AccessType AccessType { get; set; }
+        public int LimitTime { get; set; }
+    }
+}

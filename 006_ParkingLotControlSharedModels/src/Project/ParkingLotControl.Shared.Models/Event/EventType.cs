@@ -1,0 +1,9 @@
+namespace ParkingLotControl.Shared.Models
+{
+    public enum EventType
+    {
+        Expired = 1,
+        
+        FullParking = 2 
+    }
+}
