@@ -99,7 +99,7 @@ public class AccessService : IAccessService
                 new EventHubEventArgs([new EventBO()
                 {
                     AccountId = accessData.AccounIdentifiertId,
-                    EventType = EventType.ParkingLotFull
+                    EventType = EventType.FullParking
                 }]));
 
             await accessRepository.RollbackTransaction();
@@ -119,7 +119,7 @@ public class AccessService : IAccessService
     private async Task LastAccessManager(int? lastAccessId, int accessId, AccessDataVO accessDataVO)
     {
         /// se for uma saída
-        if (accessDataVO.AccessType == AccessType.ExitByDriver || accessDataVO.AccessType == AccessType.ExitByVehiclePerson)
+        if (accessDataVO.AccessType == AccessType.Exit || accessDataVO.AccessType == AccessType.ManualExit)
         {
             if (lastAccessId != null)
             {
@@ -140,7 +140,7 @@ public class AccessService : IAccessService
         //se tem e foi encontrado, e é uma entrada, então lança a expecção
         if (lastAccessId.HasValue)
         {
-            if (accessDataVO.AccessType == AccessType.EntryByDriver || accessDataVO.AccessType == AccessType.EntryByVehiclePerson)
+            if (accessDataVO.AccessType == AccessType.Entry || accessDataVO.AccessType == AccessType.ManualEntry)
                 throw new VehicleHasInLotExpection(accessDataVO.VehicleIdentifierId);
         }
     }
@@ -163,7 +163,7 @@ public class AccessService : IAccessService
 
     private Task UpdatePorkingLotUsed(AccessDataVO accessData)
     {
-        if (accessData.AccessType != AccessType.ExitByDriver && accessData.AccessType != AccessType.ExitByVehiclePerson)
+        if (accessData.AccessType != AccessType.Exit && accessData.AccessType != AccessType.ManualExit)
             return parkingLotService.IncreaseParkingLotUsed(accessData.AccounIdentifiertId, accessData.ParkingLotId);
 
         return parkingLotService.DecreaseParkingLotUsed(accessData.AccounIdentifiertId, accessData.ParkingLotId);

@@ -1,0 +1,6 @@
+namespace ParkingLotControl.Shared.Interface;
+
+public interface IAccessMonitor
+{
+    Task TriggerExpiratedDate(int parkingId, int limiTimeInMinutes);
+}

@@ -1,0 +1,15 @@
+using ParkingLotControl.Shared.Models;
+using ParkingLotControl.Shared.Models.RulesBusiness;
+
+namespace ParkingLotControl.Shared.Interface;
+
+public interface IDriverRepository
+{
+    Task<(int Id, Guid IdentifierId)> AddAsync(DriverDataVO driver);
+    Task DeleteAllDriversFromVehicle(Guid vehicle);
+    Task DeleteAllVehiclesFromDriver(Guid person);
+    Task DeleteBy(Guid driverId);
+    Task DeleteWithAsync(Guid person, Guid vehicle);
+    Task<List<PersonDataVO>> GetAllDriversFromVehicle(Guid vehicle);
+    Task<List<VehicleDataVO>> GetAllVehiclesFromDriver(Guid person);
+}

@@ -1,0 +1,5 @@
+namespace ParkingLotControl.Shared.Interface.Repository;
+
+public interface IGenericRepository<TEntity>
+{
+}

@@ -1,0 +1,8 @@
+namespace ParkingLotControl.Shared.Interface.Repository;
+
+public interface ITransacitonRepository
+{
+    Task BeginTransaction();
+    Task CommitTransaction();
+    Task RollbackTransaction();
+}
