@@ -103,7 +103,7 @@ public class ParkingLotService : IParkingLotService
 
         if (oldParkingLotVO.ParkingLotType != parkingLotVO.ParkingLotType)
         {
-            await ValidIfTypeExistInAccount(oldParkingLotVO.AccountIdentifier, parkingLotVO.ParkingLotType);
+            await ValidIfTypeExistInAccount(parkingLotVO.AccountIdentifier, parkingLotVO.ParkingLotType);
         }
 
         if (parkingLotVO.TotalParkingLot < oldParkingLotVO.ParkingLotUsed)

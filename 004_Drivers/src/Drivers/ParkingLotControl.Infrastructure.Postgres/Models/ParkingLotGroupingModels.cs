@@ -35,8 +35,8 @@ internal class ParkingLotGroupingModel : IEntityTypeConfiguration<ParkingLotDto>
            .HasName("parking_lot_pkey");
 
         builder
-           .HasAlternateKey(e => new { e.AccountId, e.ParkingLotType })
-           .HasName("parking_lot_account_id_parking_lot_type_ukey");
+           .HasIndex(e => new { e.AccountId, e.ParkingLotType }).IsUnique()
+           .HasDatabaseName("parking_lot_account_id_parking_lot_type_ukey");
 
         builder.HasOne(e => e.Account)
            .WithMany(p => p.ParkingLot)

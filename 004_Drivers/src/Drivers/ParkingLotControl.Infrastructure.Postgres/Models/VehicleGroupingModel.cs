@@ -25,8 +25,9 @@ internal class VehicleGroupingModel : IEntityTypeConfiguration<VehicleDto>
            .HasName("vehicle_pkey");
 
         builder
-           .HasAlternateKey(e => new { e.AccountId, e.Plate })
-           .HasName("vehicle_account_id_plate_ukey");
+           .HasIndex(e => new { e.AccountId, e.Plate })
+           .IsUnique()
+           .HasDatabaseName("vehicle_account_id_plate_ukey");
 
         builder.HasOne(e => e.Account)
             .WithMany(p => p.Vehicles)
