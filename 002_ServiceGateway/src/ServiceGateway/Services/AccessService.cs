@@ -126,6 +126,8 @@ public class AccessService : IAccessService
                 //deleta o registro de acesso
                 await lastEntryAccessRepository.DeleteByAsync(lastAccessId.Value);
             }
+
+            return;
         }
 
         await AddLastAccess(accessId, accessDataVO);
