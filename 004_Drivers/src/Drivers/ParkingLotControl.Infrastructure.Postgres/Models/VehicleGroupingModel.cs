@@ -25,8 +25,7 @@ internal class VehicleGroupingModel : IEntityTypeConfiguration<VehicleDto>
            .HasName("vehicle_pkey");
 
         builder
-           .HasIndex(e => new { e.AccountId, e.Plate })
-           .IsUnique()
+           .HasIndex(e => new { e.AccountId, e.Plate }).IsUnique()
            .HasDatabaseName("vehicle_account_id_plate_ukey");
 
         builder.HasOne(e => e.Account)
