@@ -199,19 +199,5 @@ namespace ParkingLotControl.Infrastructure.Postgres.Migrations
             migrationBuilder.CreateIndex(name: "IX_parking_lot_scheduling_vehicle_id", table: "parking_lot_scheduling", column: "vehicle_id");
             migrationBuilder.CreateIndex(name: "IX_person_account_id", table: "person", column: "account_id");
         }
-
-        /// <inheritdoc />
-        protected override void Down(MigrationBuilder migrationBuilder)
-        {
-            migrationBuilder.DropTable(name: "last_entry_access");
-            migrationBuilder.DropTable(name: "parking_lot_scheduling");
-            migrationBuilder.DropTable(name: "access");
-            migrationBuilder.DropTable(name: "driver");
-            migrationBuilder.DropTable(name: "vehicle");
-            migrationBuilder.DropTable(name: "person");
-            migrationBuilder.DropTable(name: "parking_lot");
-            migrationBuilder.DropTable(name: "webhook");
-            migrationBuilder.DropTable(name: "account");
-        }
     }
 }
