@@ -1,6 +1,11 @@
 using System.Net;
 using System.Text.Json;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
 using Microsoft.Extensions.DependencyInjection;
+using ParkingLog.Domain.Services;
+using ParkingLotControl.Infrastructure.Postgres;
 using ParkingLotControl.Shared.Interface;
 
 namespace ParkingLotControl.Tests;
@@ -43,8 +48,13 @@ public class AccessTests(ApiFactory factory)
         Assert.Equal("ToTalParkingLotLessThanUsedException", await client.Refusal(HttpMethod.Put, $"accounts/{account}/parking-lots/{lot}", new { type = 1, total = 1, limitTime = 60 }));
 
         await client.Send(HttpMethod.Put, $"accounts/{account}", new { active = false });
+        Assert.False(await factory.Services.GetRequiredService<AccountAccessLock>().WaitByAsync(Guid.Parse(account), 0));
         await Access(client, account, lot, Exit, new { driverId = drivers[0].Driver }, expected: HttpStatusCode.InternalServerError);
         Assert.Equal(2, await Used(account, lot));
+
+        await client.Send(HttpMethod.Put, $"accounts/{account}", new { active = true });
+        await Access(client, account, lot, Exit, new { driverId = drivers[0].Driver });
+        Assert.Equal(1, await Used(account, lot));
     }
 
     [Fact]
@@ -111,6 +121,21 @@ public class AccessTests(ApiFactory factory)
 
         Assert.Equal(1, await Used(account, lot));
         await receiver.WaitFor(account, FullParking);
+    }
+
+    [Fact]
+    public async Task MigrationsRolledBackToTheLastEntryChangeApplyAgain()
+    {
+        var options = new DbContextOptionsBuilder<DatabaseContext>().UseNpgsql(ApiFactory.Connection + "parking_lot_control_migrations").Options;
+        await using var context = new DatabaseContext(options);
+        await context.Database.EnsureDeletedAsync();
+        var migrator = context.GetService<IMigrator>();
+
+        await migrator.MigrateAsync();
+        await migrator.MigrateAsync("20250414141321_alter_table_last_access");
+        await migrator.MigrateAsync();
+
+        Assert.Empty(await context.Database.GetPendingMigrationsAsync());
     }
 
     private async Task<(string Account, string Lot, (string Driver, string Person, string Vehicle)[] Drivers)> Setup(int total)

@@ -12,7 +12,7 @@ namespace ParkingLotControl.Tests;
 /// </summary>
 public sealed class ApiFactory : WebApplicationFactory<Program>
 {
-    private const string Connection = "Host=localhost;Port=5432;Username=postgres;Password=postgres;Database=";
+    internal const string Connection = "Host=localhost;Port=5432;Username=postgres;Password=postgres;Database=";
     private const string Database = "parking_lot_control_test";
 
     static ApiFactory()

@@ -1,3 +1,5 @@
+using System.Net;
+
 namespace ParkingLotControl.Tests;
 
 [Collection("api")]
@@ -22,6 +24,18 @@ public class RegistryTests(ApiFactory factory)
 
         await client.Send(HttpMethod.Delete, $"account/{account}/person/{ana}");
         Assert.Equal(["Bruno"], Values(await client.List($"accounts/{account}/people"), "name"));
+    }
+
+    [Fact]
+    public async Task AnotherAccountsPersonIsNeitherReadRenamedNorDeleted()
+    {
+        var (account, other) = (await client.Create("accounts"), await client.Create("accounts"));
+        var ana = await client.Create($"accounts/{account}/people", new { name = "Ana" });
+
+        await client.Send(HttpMethod.Get, $"accounts/{other}/people/{ana}", expected: HttpStatusCode.NoContent);
+        Assert.Equal("ArgumentNullException", await client.Refusal(HttpMethod.Put, $"accounts/{other}/people/{ana}", new { name = "Bia" }));
+        await client.Send(HttpMethod.Delete, $"account/{other}/person/{ana}");
+        Assert.Equal(["Ana"], Values(await client.List($"accounts/{account}/people"), "name"));
     }
 
     [Fact]
@@ -50,6 +64,18 @@ public class RegistryTests(ApiFactory factory)
 
         await client.Send(HttpMethod.Delete, $"accounts/{account}/vehicles/{first}");
         Assert.Equal(["XYZ9K87"], Values(await client.List($"accounts/{account}/vehicles"), "plate"));
+    }
+
+    [Fact]
+    public async Task AnotherAccountsVehicleIsNeitherReadChangedNorDeleted()
+    {
+        var (account, other) = (await client.Create("accounts"), await client.Create("accounts"));
+        var car = await client.Create($"accounts/{account}/vehicles", new { plate = "ABC1D23" });
+
+        await client.Send(HttpMethod.Get, $"accounts/{other}/vehicles/{car}", expected: HttpStatusCode.NoContent);
+        Assert.Equal("ArgumentNullException", await client.Refusal(HttpMethod.Put, $"accounts/{other}/vehicles/{car}", new { plate = "XYZ9K87" }));
+        await client.Send(HttpMethod.Delete, $"accounts/{other}/vehicles/{car}");
+        Assert.Equal(["ABC1D23"], Values(await client.List($"accounts/{account}/vehicles"), "plate"));
     }
 
     [Fact]
@@ -111,6 +137,20 @@ public class RegistryTests(ApiFactory factory)
 
         await client.Send(HttpMethod.Delete, $"accounts/{account}/parking-lots/{visitant}");
         Assert.Equal([resident], Values(await client.List($"accounts/{account}/parking-lots"), "id"));
+    }
+
+    [Fact]
+    public async Task AnotherAccountsParkingLotIsNeitherReadEditedCountedNorDeleted()
+    {
+        var (account, other) = (await client.Create("accounts"), await client.Create("accounts"));
+        var lot = await client.Create($"accounts/{account}/parking-lots", new { type = 1, total = 10, limitTime = 60 });
+
+        await client.Send(HttpMethod.Get, $"accounts/{other}/parking-lots/{lot}", expected: HttpStatusCode.NoContent);
+        Assert.Equal("ArgumentNullException", await client.Refusal(HttpMethod.Put, $"accounts/{other}/parking-lots/{lot}", new { type = 2, total = 5, limitTime = 15 }));
+        Assert.Equal("ArgumentNullException", await client.Refusal(HttpMethod.Get, $"accounts/{other}/parking-lots/{lot}/report-count"));
+        await client.Send(HttpMethod.Delete, $"accounts/{other}/parking-lots/{lot}");
+        var read = await client.Send(HttpMethod.Get, $"accounts/{account}/parking-lots/{lot}");
+        Assert.Equal((1, 10), (read!["type"]!.GetValue<int>(), read["total"]!.GetValue<int>()));
     }
 
     [Fact]

@@ -47,6 +47,7 @@ public class AccessRepositoryService : GenericRepositoryService<AccessDto>, IAcc
     public async Task<(int Id, Guid IdentifierId)> SaveByDriverAsync(AccessDataVO access)
     {
         var drivers = await database.Drivers.AsNoTracking().FirstOrDefaultAsync(x => x.IdentifierId == access.DriverId);
+        ArgumentNullException.ThrowIfNull(drivers);
         var entity = await CreateBaseDatas(access);
         entity.Person = await database.People.FirstOrDefaultAsync(x => x.Id == drivers.PersonId);
         entity.Vehicle = await database.Vehicles.FirstOrDefaultAsync(x => x.Id == drivers.VehicleId);

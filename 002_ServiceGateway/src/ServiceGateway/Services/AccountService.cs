@@ -62,7 +62,7 @@ public sealed class AccountService : IAccountService
         oldAccount.Active = newAccount.Active;
 
         await accountRepository.UpdateAsync(oldAccount);
-        AddOrRemoveLocker(newAccount.IdentifierId, oldActive, newAccount.Active);
+        AddOrRemoveLocker(oldAccount.IdentifierId, oldActive, newAccount.Active);
 
         return oldAccount.IdentifierId;
     }

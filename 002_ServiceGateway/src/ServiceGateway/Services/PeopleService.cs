@@ -27,7 +27,8 @@ public class PeopleService : IPeopleService
     {
         ArgumentNullException.ThrowIfNull(await accountRepository.GetByIdentifierIdAsync(accountIdentifier));
 
-        await peopleService.DeleteAsync(personIdentifier);
+        if ((await peopleService.GetAllAsync(accountIdentifier)).Exists(p => p.IdentifierId == personIdentifier))
+            await peopleService.DeleteAsync(personIdentifier);
     }
 
     public async Task<List<PersonDataVO>> GetAllAsync(Guid accountIdentifier)
@@ -41,7 +42,7 @@ public class PeopleService : IPeopleService
     {
         ArgumentNullException.ThrowIfNull(await accountRepository.GetByIdentifierIdAsync(accountIdentifier));
 
-        return await peopleService.GetPersonByIdentifier(personIdentifier);
+        return (await peopleService.GetAllAsync(accountIdentifier)).Find(p => p.IdentifierId == personIdentifier)!;
     }
 
     public Task<Guid> UpdateAsync(Guid accountIdentifier, PersonDataVO person)
@@ -58,6 +59,8 @@ public class PeopleService : IPeopleService
             throw new PersonNameIsNullOrEmptyException();
 
         person.AccountId = account.Id;
+        if (isUpdate)
+            ArgumentNullException.ThrowIfNull((await peopleService.GetAllAsync(accountIdentifier)).Find(p => p.IdentifierId == person.IdentifierId));
 
         var result = isUpdate ? await peopleService.UpdateAsync(person) : await peopleService.AddAsync(person);
         return result.Item2;

@@ -28,7 +28,8 @@ public class VehicleService : IVehicleService
     {
         ArgumentNullException.ThrowIfNull(await accountRepository.GetByIdentifierIdAsync(accountIdentifier));
 
-        await vehicleRepository.DeleteAsync(identifierId);
+        if ((await vehicleRepository.GetAllAsync(accountIdentifier)).Exists(v => v.IdentifierId == identifierId))
+            await vehicleRepository.DeleteAsync(identifierId);
     }
 
     public async Task<List<VehicleDataVO>> GetAllAsync(Guid accountIdentifier)
@@ -40,7 +41,7 @@ public class VehicleService : IVehicleService
     public async Task<VehicleDataVO?> GetByVehicleIdentifierIdAsync(Guid accountIdentifier, Guid identifierId)
     {
         ArgumentNullException.ThrowIfNull(await accountRepository.GetByIdentifierIdAsync(accountIdentifier));
-        return await vehicleRepository.GetByVehicleIdentifierIdAsync(identifierId);
+        return (await vehicleRepository.GetAllAsync(accountIdentifier)).Find(v => v.IdentifierId == identifierId);
     }
 
     public Task<Guid> UpdateAsync(Guid accountIdentifier, VehicleDataVO vehicle)
@@ -74,7 +75,8 @@ public class VehicleService : IVehicleService
             return;
         }
      
-        var rec = await vehicleRepository.GetByVehicleIdentifierIdAsync(vehicle.IdentifierId);
+        var rec = (await vehicleRepository.GetAllAsync(accountIdentifier)).Find(v => v.IdentifierId == vehicle.IdentifierId);
+        ArgumentNullException.ThrowIfNull(rec);
         var plateEquals = string.Equals(rec.Plate, vehicle.Plate, StringComparison.OrdinalIgnoreCase);
 
         if(plateEquals)

@@ -64,6 +64,7 @@ public class PeopleApiController(ParkingLotControl.Controllers.People.PeopleApiS
     }
 
     [HttpDelete("account/{accountId:guid}/person/{personId:guid}")]
+    [HttpDelete("accounts/{accountId:guid}/people/{personId:guid}")]
     [MapToApiVersion("1.0")]
     public async Task<IActionResult> DeleteAsync(Guid accountId, Guid personId)
     {

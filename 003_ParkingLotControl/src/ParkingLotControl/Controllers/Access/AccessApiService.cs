@@ -18,13 +18,13 @@ public class AccessApiService
         _logger = logger;
     }
 
-    public Task RecordAccess(AccessVO accessVO)
+    public async Task RecordAccess(AccessVO accessVO)
     {
         try
         {
             var access = _mapper.Map<AccessDataVO>(accessVO);
 
-            return _accessService.SaveAccess(access);
+            await _accessService.SaveAccess(access);
         }
         catch (Exception e)
         {

@@ -51,6 +51,7 @@ public class ParkingLotApiService
     {
         try
         {
+            ArgumentNullException.ThrowIfNull((await _parkingLotService.ListAllAsync(account)).Find(p => p.IdentifierId == parkingLotId));
             var parkingVO = _mapper.Map<ParkingLotDataVO>(parking);
             parkingVO.AccountIdentifier = account;
             
@@ -107,7 +108,7 @@ public class ParkingLotApiService
     {
         try
         {
-            var installation = await _parkingLotService.GetByIdentifierAsync(parkingLotId);
+            var installation = (await _parkingLotService.ListAllAsync(accountId)).Find(p => p.IdentifierId == parkingLotId);
             
             var result = new ResultDataVO<ParkingLotDetailsVO>
             {
@@ -134,7 +135,8 @@ public class ParkingLotApiService
     {
         try
         {
-            await _parkingLotService.DeleteByIdentifierAsync(parkingLotId);
+            if ((await _parkingLotService.ListAllAsync(accountId)).Exists(p => p.IdentifierId == parkingLotId))
+                await _parkingLotService.DeleteByIdentifierAsync(parkingLotId);
             
             return new ResultVO
             {
@@ -158,6 +160,7 @@ public class ParkingLotApiService
     {
         try
         {
+            ArgumentNullException.ThrowIfNull((await _parkingLotService.ListAllAsync(accountId)).Find(p => p.IdentifierId == parkingLotId));
             var data = await _parkingLotService.GetParkingLogInformation(accountId, parkingLotId);
 
             var result = new ResultDataVO<ParkingLotCountReport>

@@ -46,17 +46,17 @@ namespace ParkingLotControl.Infrastructure.Postgres.Migrations
             migrationBuilder.RenameIndex(
                 name: "IX_access_transatcion_vehicle_id",
                 table: "access",
-                newName: "IX_accesses_vehicle_id");
+                newName: "IX_access_vehicle_id");
 
             migrationBuilder.RenameIndex(
                 name: "IX_access_transatcion_person_id",
                 table: "access",
-                newName: "IX_accesses_person_id");
+                newName: "IX_access_person_id");
 
             migrationBuilder.RenameIndex(
                 name: "IX_access_transatcion_account_id",
                 table: "access",
-                newName: "IX_accesses_account_id");
+                newName: "IX_access_account_id");
         }
 
         /// <inheritdoc />
