@@ -15,6 +15,9 @@ fi
 
 read -r version cluster port status _ <<<"$(pg_lsclusters -h | head -n 1)"
 if [ "$status" != "online" ]; then
+  # A down cluster holds no socket: a lock file left by a stopped machine is stale, and its
+  # PID may now be another process's, which would refuse the start.
+  rm -f "/var/run/postgresql/.s.PGSQL.$port.lock"
   pg_ctlcluster "$version" "$cluster" start
 fi
 
