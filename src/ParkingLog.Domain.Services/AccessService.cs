@@ -50,12 +50,12 @@ public class AccessService : IAccessService
         var access = false;
         try
         {
-            if(!(await accountService.IsActive(accessData.AccounIdentifiertId)))
+            if(!(await accountService.IsActive(accessData.AccountIdentifierId)))
             {
-                 throw new AccountInactiveException(accessData.AccounIdentifiertId);
+                 throw new AccountInactiveException(accessData.AccountIdentifierId);
             }
 
-            access = await accessLock.WaitByAsync(accessData.AccounIdentifiertId);
+            access = await accessLock.WaitByAsync(accessData.AccountIdentifierId);
 
             if(!access)
                 throw new TimeoutException();
@@ -64,13 +64,13 @@ public class AccessService : IAccessService
         }
         catch (Exception ex)
         {
-            logger.LogError(ex, "Falha na transação de acesso na {0}", accessData.AccounIdentifiertId);
+            logger.LogError(ex, "Falha na transação de acesso na {0}", accessData.AccountIdentifierId);
             throw;
         }
         finally
         {
-            if(access && accessData.AccounIdentifiertId != Guid.Empty)
-                accessLock.Release(accessData.AccounIdentifiertId);
+            if(access && accessData.AccountIdentifierId != Guid.Empty)
+                accessLock.Release(accessData.AccountIdentifierId);
         }
     }
 
@@ -98,7 +98,7 @@ public class AccessService : IAccessService
             eventHub.RaiseEvent(this,
                 new EventHubEventArgs([new EventBO()
                 {
-                    AccountId = accessData.AccounIdentifiertId,
+                    AccountId = accessData.AccountIdentifierId,
                     EventType = EventType.FullParking
                 }]));
 
@@ -166,9 +166,9 @@ public class AccessService : IAccessService
     private Task UpdatePorkingLotUsed(AccessDataVO accessData)
     {
         if (accessData.AccessType != AccessType.Exit && accessData.AccessType != AccessType.ManualExit)
-            return parkingLotService.IncreaseParkingLotUsed(accessData.AccounIdentifiertId, accessData.ParkingLotId);
+            return parkingLotService.IncreaseParkingLotUsed(accessData.AccountIdentifierId, accessData.ParkingLotId);
 
-        return parkingLotService.DecreaseParkingLotUsed(accessData.AccounIdentifiertId, accessData.ParkingLotId);
+        return parkingLotService.DecreaseParkingLotUsed(accessData.AccountIdentifierId, accessData.ParkingLotId);
 
     }
 

@@ -10,12 +10,12 @@ namespace ParkingLog.Domain.Services;
 public class PeopleService : IPeopleService
 {
     private readonly IAccountRepository accountRepository;
-    private readonly IPeopleRepository peopleService;
+    private readonly IPeopleRepository peopleRepository;
 
     public PeopleService(IPeopleRepository peopleRepository, IAccountRepository accountRepository)
     {
         this.accountRepository = accountRepository;
-        this.peopleService = peopleRepository;
+        this.peopleRepository = peopleRepository;
     }
 
     public Task<Guid> AddAsync(Guid accountIdentifier, PersonDataVO person)
@@ -27,22 +27,22 @@ public class PeopleService : IPeopleService
     {
         ArgumentNullException.ThrowIfNull(await accountRepository.GetByIdentifierIdAsync(accountIdentifier));
 
-        if ((await peopleService.GetAllAsync(accountIdentifier)).Exists(p => p.IdentifierId == personIdentifier))
-            await peopleService.DeleteAsync(personIdentifier);
+        if ((await peopleRepository.GetAllAsync(accountIdentifier)).Exists(p => p.IdentifierId == personIdentifier))
+            await peopleRepository.DeleteAsync(personIdentifier);
     }
 
     public async Task<List<PersonDataVO>> GetAllAsync(Guid accountIdentifier)
     {
         ArgumentNullException.ThrowIfNull(await accountRepository.GetByIdentifierIdAsync(accountIdentifier));
 
-        return await peopleService.GetAllAsync(accountIdentifier);
+        return await peopleRepository.GetAllAsync(accountIdentifier);
     }
 
     public async Task<PersonDataVO> GetByIdentifier(Guid accountIdentifier, Guid personIdentifier)
     {
         ArgumentNullException.ThrowIfNull(await accountRepository.GetByIdentifierIdAsync(accountIdentifier));
 
-        return (await peopleService.GetAllAsync(accountIdentifier)).Find(p => p.IdentifierId == personIdentifier)!;
+        return (await peopleRepository.GetAllAsync(accountIdentifier)).Find(p => p.IdentifierId == personIdentifier)!;
     }
 
     public Task<Guid> UpdateAsync(Guid accountIdentifier, PersonDataVO person)
@@ -60,9 +60,9 @@ public class PeopleService : IPeopleService
 
         person.AccountId = account.Id;
         if (isUpdate)
-            ArgumentNullException.ThrowIfNull((await peopleService.GetAllAsync(accountIdentifier)).Find(p => p.IdentifierId == person.IdentifierId));
+            ArgumentNullException.ThrowIfNull((await peopleRepository.GetAllAsync(accountIdentifier)).Find(p => p.IdentifierId == person.IdentifierId));
 
-        var result = isUpdate ? await peopleService.UpdateAsync(person) : await peopleService.AddAsync(person);
+        var result = isUpdate ? await peopleRepository.UpdateAsync(person) : await peopleRepository.AddAsync(person);
         return result.Item2;
 
     }

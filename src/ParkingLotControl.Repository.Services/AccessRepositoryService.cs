@@ -60,7 +60,7 @@ public class AccessRepositoryService : GenericRepositoryService<AccessDto>, IAcc
         var entity = mapper.Map<AccessDto>(access);
         entity.IdentifierId = Guid.NewGuid();
         entity.AccessDate = DateTime.SpecifyKind(entity.AccessDate, DateTimeKind.Utc);
-        entity.AccountId = await GetaccountId(access.AccounIdentifiertId);
+        entity.AccountId = await GetaccountId(access.AccountIdentifierId);
         return entity;
     }
 

@@ -40,7 +40,7 @@ namespace ParkingLotControl.Repository.Services
         {
             var accountId = await database.Accounts
                 .AsNoTracking()
-                .Where(x => x.IdentifierId == accessData.AccounIdentifiertId)
+                .Where(x => x.IdentifierId == accessData.AccountIdentifierId)
                 .Select(x => x.Id)
                 .FirstOrDefaultAsync();
 

@@ -7,7 +7,7 @@ namespace ParkingLotControl.Shared.Models
     public class AccessVO
     {
         [DataMember(Name = "accountId")]
-        public Guid AccounIdentifiertId { get; set; }
+        public Guid AccountIdentifierId { get; set; }
 
         [DataMember(Name = "driverId", EmitDefaultValue = true, IsRequired = false)]
         public Guid DriverId { get; set; }

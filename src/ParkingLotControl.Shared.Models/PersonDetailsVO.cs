@@ -10,6 +10,6 @@ namespace ParkingLotControl.Shared.Models
         public string Name { get; set; }
 
         [DataMember(Name="id")]
-        public Guid Indetifier { get; set; }
+        public Guid Identifier { get; set; }
     }
 }

@@ -18,7 +18,7 @@ public class PeopleMapProfile : Profile
 
     CreateMap<PersonDetailsVO, PersonDataVO>()
       .ForMember(d => d.Name, map => map.MapFrom(scr => scr.Name))
-      .ForMember(d => d.IdentifierId, map => map.MapFrom(scr => scr.Indetifier)).ReverseMap();
+      .ForMember(d => d.IdentifierId, map => map.MapFrom(scr => scr.Identifier)).ReverseMap();
 
   }
 }

@@ -4,7 +4,7 @@ namespace ParkingLotControl.Shared.Models
 {
     public class AccessDataVO: BaseDataVO
     {
-        public Guid AccounIdentifiertId { get; set; }
+        public Guid AccountIdentifierId { get; set; }
 
         public Guid DriverId { get; set; }
         public Guid PersonIdentifierId { get; set; }

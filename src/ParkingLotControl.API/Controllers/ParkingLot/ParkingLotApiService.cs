@@ -108,11 +108,11 @@ public class ParkingLotApiService
     {
         try
         {
-            var installation = (await _parkingLotService.ListAllAsync(accountId)).Find(p => p.IdentifierId == parkingLotId);
+            var parkingLot = (await _parkingLotService.ListAllAsync(accountId)).Find(p => p.IdentifierId == parkingLotId);
             
             var result = new ResultDataVO<ParkingLotDetailsVO>
             {
-                Data = _mapper.Map<ParkingLotDetailsVO>(installation),
+                Data = _mapper.Map<ParkingLotDetailsVO>(parkingLot),
                 Sucessfull = true
             };
             
