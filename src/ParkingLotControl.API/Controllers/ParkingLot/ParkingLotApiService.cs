@@ -26,13 +26,11 @@ public class ParkingLotApiService
             var parkingVO = _mapper.Map<ParkingLotDataVO>(parking);
             parkingVO.AccountIdentifier = account;
             
-            var result = new ResultDataVO<EntityVO<Guid>>
+            return new ResultDataVO<EntityVO<Guid>>
             {
                 Data = new EntityVO<Guid>{ Entity = await _parkingLotService.CreateParkingLotAsync(account, parkingVO)},
                 Sucessfull = true
             };
-            
-            return result;
         }
         catch (Exception e)
         {
@@ -55,13 +53,11 @@ public class ParkingLotApiService
             var parkingVO = _mapper.Map<ParkingLotDataVO>(parking);
             parkingVO.AccountIdentifier = account;
             
-            var result = new ResultDataVO<EntityVO<Guid>>
+            return new ResultDataVO<EntityVO<Guid>>
             {
                 Data = new EntityVO<Guid>{ Entity = await _parkingLotService.EditParkingLotByIdentifierAsync(parkingLotId, parkingVO)},
                 Sucessfull = true
             };
-            
-            return result;
         }
         catch (Exception e)
         {
@@ -83,13 +79,11 @@ public class ParkingLotApiService
         {
             var list = await _parkingLotService.ListAllAsync(accountId);
             
-            var result = new ResultDataVO<WrapperList<ParkingLotDetailsVO>>
+            return new ResultDataVO<WrapperList<ParkingLotDetailsVO>>
             {
                 Data = new WrapperList<ParkingLotDetailsVO> {List = _mapper.Map<List<ParkingLotDetailsVO>>(list)},
                 Sucessfull = true
             };
-            
-            return result;
         }
         catch (Exception e)
         {
@@ -110,13 +104,11 @@ public class ParkingLotApiService
         {
             var parkingLot = (await _parkingLotService.ListAllAsync(accountId)).Find(p => p.IdentifierId == parkingLotId);
             
-            var result = new ResultDataVO<ParkingLotDetailsVO>
+            return new ResultDataVO<ParkingLotDetailsVO>
             {
                 Data = _mapper.Map<ParkingLotDetailsVO>(parkingLot),
                 Sucessfull = true
             };
-            
-            return result;
         }
         catch (Exception e)
         {
@@ -163,13 +155,11 @@ public class ParkingLotApiService
             ArgumentNullException.ThrowIfNull((await _parkingLotService.ListAllAsync(accountId)).Find(p => p.IdentifierId == parkingLotId));
             var data = await _parkingLotService.GetParkingLogInformation(accountId, parkingLotId);
 
-            var result = new ResultDataVO<ParkingLotCountReport>
+            return new ResultDataVO<ParkingLotCountReport>
             {
                 Data = _mapper.Map<ParkingLotCountReport>(data),
                 Sucessfull = true
             };
-
-            return result;
         }
         catch (Exception e)
         {

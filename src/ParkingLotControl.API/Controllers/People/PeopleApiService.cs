@@ -38,8 +38,7 @@ namespace ParkingLotControl.Controllers.People
             }
             catch (Exception ex)
             {
-                var name = personVO.Name;
-                logger.LogError(ex, "Falha ao cadastrar pessoas {Name} na conta {AccountId}", name, accountId);
+                logger.LogError(ex, "Falha ao cadastrar pessoas {Name} na conta {AccountId}", personVO.Name, accountId);
 
                 return new ResultDataVO<EntityVO<Guid>>
                 {
@@ -70,8 +69,7 @@ namespace ParkingLotControl.Controllers.People
             }
             catch (Exception ex)
             {
-                var name = personVO.Name;
-                logger.LogError(ex, "Falha ao atualizar pessoas {Name} na conta {AccountId}", name, accountId);
+                logger.LogError(ex, "Falha ao atualizar pessoas {Name} na conta {AccountId}", personVO.Name, accountId);
 
                 return new ResultDataVO<EntityVO<Guid>>
                 {

@@ -25,7 +25,7 @@ namespace ParkingLotControl.Controllers.Vehicle
         {
             try
             {
-                var result = new ResultDataVO<WrapperList<VehicleDetailVO>>
+                return new ResultDataVO<WrapperList<VehicleDetailVO>>
                 {
                     Data = new WrapperList<VehicleDetailVO>
                     {
@@ -33,8 +33,6 @@ namespace ParkingLotControl.Controllers.Vehicle
                     },
                     Sucessfull = true,
                 };
-
-                return result;
             }
             catch (Exception ex)
             {
@@ -54,13 +52,11 @@ namespace ParkingLotControl.Controllers.Vehicle
         {
             try
             {
-                var result = new ResultDataVO<VehicleDetailVO>
+                return new ResultDataVO<VehicleDetailVO>
                 {
                     Data = mapper.Map<VehicleDetailVO>(await vehicleService.GetByVehicleIdentifierIdAsync(accountId, vehicleId)),
                     Sucessfull = true,
                 };
-
-                return result;
             }
             catch (Exception ex)
             {
@@ -82,7 +78,7 @@ namespace ParkingLotControl.Controllers.Vehicle
             {
                 var vehicleData = mapper.Map<VehicleDataVO>(vehicle);
                 
-                var result = new ResultDataVO<EntityVO<Guid>>
+                return new ResultDataVO<EntityVO<Guid>>
                 {
                     Data = new EntityVO<Guid>
                     {
@@ -90,13 +86,10 @@ namespace ParkingLotControl.Controllers.Vehicle
                     },
                     Sucessfull = true,
                 };
-
-                return result;
             }
             catch (Exception ex)
             {
-                var plate = vehicle.Plate;
-                logger.LogError(ex, "Falha ao cadastrar veículo de placa {Plate} na conta {CccountId}.", plate, acccountId);
+                logger.LogError(ex, "Falha ao cadastrar veículo de placa {Plate} na conta {CccountId}.", vehicle.Plate, acccountId);
 
                 return new ResultDataVO<EntityVO<Guid>>
                 {
@@ -115,7 +108,7 @@ namespace ParkingLotControl.Controllers.Vehicle
                 var vehicleData = mapper.Map<VehicleDataVO>(vehicle);
                 vehicleData.IdentifierId = vehicleId;
 
-                var result = new ResultDataVO<EntityVO<Guid>>
+                return new ResultDataVO<EntityVO<Guid>>
                 {
                     Data = new EntityVO<Guid>
                     {
@@ -123,13 +116,10 @@ namespace ParkingLotControl.Controllers.Vehicle
                     },
                     Sucessfull = true,
                 };
-
-                return result;
             }
             catch (Exception ex)
             {
-                var plate = vehicle.Plate;
-                logger.LogError(ex, "Falha ao atualizar veículo de placa {Plate} na conta {CccountId}.", plate, acccountId);
+                logger.LogError(ex, "Falha ao atualizar veículo de placa {Plate} na conta {CccountId}.", vehicle.Plate, acccountId);
 
                 return new ResultDataVO<EntityVO<Guid>>
                 {

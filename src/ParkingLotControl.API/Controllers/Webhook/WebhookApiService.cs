@@ -12,7 +12,7 @@ public class WebhookApiService(IWebhookService webhookService, IMapper mapper, I
     {
         try
         {
-            var result = new ResultDataVO<EntityVO<Guid>>
+            return new ResultDataVO<EntityVO<Guid>>
             {
                 Data = new()
                 {
@@ -20,8 +20,6 @@ public class WebhookApiService(IWebhookService webhookService, IMapper mapper, I
                 },
                 Sucessfull = true
             };
-
-            return result;
         }
         catch (Exception ex)
         {
@@ -40,7 +38,7 @@ public class WebhookApiService(IWebhookService webhookService, IMapper mapper, I
     {
         try
         {
-            var result = new ResultDataVO<EntityVO<Guid>>
+            return new ResultDataVO<EntityVO<Guid>>
             {
                 Data = new()
                 {
@@ -48,8 +46,6 @@ public class WebhookApiService(IWebhookService webhookService, IMapper mapper, I
                 },
                 Sucessfull = true
             };
-
-            return result;
         }
         catch (Exception ex)
         {
