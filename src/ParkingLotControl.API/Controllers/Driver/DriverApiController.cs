@@ -6,7 +6,7 @@ using System.Diagnostics.CodeAnalysis;
 namespace ParkingLotControl.Controllers.Driver;
 
 [ApiController]
-[ApiVersion("1.0")]
+[ApiVersion(API_VERSION)]
 [Route("api/v{version:apiVersion}")]
 [Tags("Driver")]
 [ExcludeFromCodeCoverage]

@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 namespace ParkingLotControl.Controllers.ParkingLot
 {
     [Route("api/v{version:apiVersion}")]
-    [ApiVersion("1.0")]
+    [ApiVersion(API_VERSION)]
     [ApiController]
     [Tags("ParkingLot")]
     [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
