@@ -17,7 +17,7 @@ public class WebhookService : IWebhookService
     public async Task<Guid> AddAsync(WebhookDataBO webhook)
     {
         ValidData(webhook);
-        var (response, id) = await webhookRepository.AddAsync(webhook);
+        var (_, id) = await webhookRepository.AddAsync(webhook);
         webHookEventHub.AddRaise(this, id, webhook);
         return id;
     }
@@ -35,7 +35,7 @@ public class WebhookService : IWebhookService
     public async Task<Guid> UpdateAsync(Guid id, WebhookDataBO webhook)
     {
         ValidData(webhook);
-        var (response, newId) = await webhookRepository.UpdateAsync(id, webhook);
+        var (_, newId) = await webhookRepository.UpdateAsync(id, webhook);
         webHookEventHub.UpdateRaise(this, newId, webhook);
         return newId;
     }
@@ -67,7 +67,7 @@ public class WebhookService : IWebhookService
             return;
         }
 
-        if (!string.IsNullOrWhiteSpace(data.HeaderValue) && !string.IsNullOrWhiteSpace((data.HeaderField)))
+        if (!string.IsNullOrWhiteSpace(data.HeaderValue) && !string.IsNullOrWhiteSpace(data.HeaderField))
         {
             return;
         }
